@@ -1,0 +1,9 @@
+// The web page's part: hosts App in the plug-in stand-in at 600x400, key=value arguments as init params,
+// and prints its tree.
+using System;
+using System.Linq;
+using DragableSilverlightApplication;
+using Silverlight;
+
+SilverlightPlugin plugin = new SilverlightPlugin(new App(), args.Select(a => a.Split('=', 2)).ToDictionary(p => p[0], p => p[1]), 600, 400);
+Console.Write(plugin.Tree());
