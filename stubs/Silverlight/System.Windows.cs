@@ -29,6 +29,18 @@ namespace System.Windows
         {
             this.Startup(this, new StartupEventArgs { InitParams = initParams });
         }
+
+        internal void RaiseExit()
+        {
+            this.Exit(this, EventArgs.Empty);
+        }
+
+        internal bool RaiseUnhandledException(Exception exception)
+        {
+            ApplicationUnhandledExceptionEventArgs e = new ApplicationUnhandledExceptionEventArgs { ExceptionObject = exception };
+            this.UnhandledException(this, e);
+            return e.Handled;
+        }
     }
 
     public class StartupEventArgs : EventArgs
@@ -93,6 +105,16 @@ namespace System.Windows
         public void ReleaseMouseCapture()
         {
             Captured = null;
+        }
+
+        internal void RaiseMouse(string command, MouseButtonEventArgs e)
+        {
+            MouseButtonEventHandler button = command == "down" ? this.MouseLeftButtonDown : command == "up" ? this.MouseLeftButtonUp : null;
+            MouseEventHandler handler = command == "move" ? this.MouseMove : command == "enter" ? this.MouseEnter : command == "leave" ? this.MouseLeave : null;
+            if (button != null)
+                button(this, e);
+            if (handler != null)
+                handler(this, e);
         }
     }
 
@@ -181,6 +203,12 @@ namespace System.Windows.Threading
         public void BeginInvoke(Action a)
         {
             this._actions.Enqueue(a);
+        }
+
+        internal void Run()
+        {
+            while (this._actions.Count > 0)
+                this._actions.Dequeue()();
         }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -15,6 +17,12 @@ public class AppTests
     void Start(params string[] initParams)
     {
         this._plugin = new SilverlightPlugin(this._app, initParams.ToDictionary(p => p.Split('=')[0], p => p.Split('=')[1]), 600, 400);
+    }
+
+    void Send(params string[] commands)
+    {
+        foreach (string command in commands)
+            this._plugin.Send(command);
     }
 
     Panel Panel(string name)
@@ -38,5 +46,75 @@ public class AppTests
             Assert.All(this.Panel(panel).Children, b => Assert.Equal(colour, ((SolidColorBrush)((Control)b).Background).Color));
             Assert.All(this.Panel(panel).Children, b => Assert.Equal(new Thickness(5, 5, 5, 5), ((Control)b).Margin));
         }
+    }
+
+    [Theory]
+    [InlineData("up 100 40")]
+    [InlineData("leave")]
+    public void DraggingABlockDownReordersItsColumn(string drop)
+    {
+        this.Start();
+
+        this.Send("down 100 10", "move 100 40");
+        Assert.Equal("L_1,shadow,L_2", this.Blocks("LeftPanel"));
+        this.Send(drop);
+
+        Assert.Equal("L_1,L_0,L_2", this.Blocks("LeftPanel"));
+        Assert.Equal(new Thickness(5, 5, 5, 5), ((Control)this.Panel("LeftPanel").Children[1]).Margin);
+        Assert.Equal(3, this.Panel("LayoutRoot").Children.Count);
+    }
+
+    [Fact]
+    public void DraggingABlockAColumnRightDropsItAtTheShadow()
+    {
+        this.Start();
+
+        this.Send("down 100 10", "move 300 10", "move 300 10");
+        int shadow = this.Blocks("CenterPanel").Split(',').ToList().IndexOf("shadow");
+        this.Send("up 300 10");
+
+        Assert.Equal("L_0", ((DragableGrid)this.Panel("CenterPanel").Children[shadow]).Text);
+        Assert.Equal(4, this.Panel("CenterPanel").Children.Count);
+        Assert.Equal("L_1,L_2", this.Blocks("LeftPanel"));
+    }
+
+    [Fact]
+    public void DraggingIntoAShorterColumnDropsAtItsEnd()
+    {
+        this.Start();
+
+        this.Send("down 300 10", "move 500 10", "up 500 10", "down 100 60", "move 300 60", "up 300 60");
+
+        Assert.Equal("C_1,C_2,L_2", this.Blocks("CenterPanel"));
+    }
+
+    [Fact]
+    public void ReleaseOrLeaveWithoutDragAndPressBetweenBlocksChangeNothing()
+    {
+        this.Start();
+
+        this.Send("up 100 10", "leave", "down 100 26", "move 100 60", "up 100 60");
+
+        Assert.Equal("L_0,L_1,L_2", this.Blocks("LeftPanel"));
+        Assert.Equal(3, this.Panel("LayoutRoot").Children.Count);
+    }
+
+    [Fact]
+    public void AnErrorThatAHandlerLetsOutGoesToThePageAndTheNextEventStillArrives()
+    {
+        this.Start();
+        int presses = 0;
+        this.Panel("LeftPanel").MouseLeftButtonDown += delegate
+        {
+            presses++;
+            throw new InvalidOperationException("boom");
+        };
+        StringWriter console = new StringWriter();
+        Console.SetError(console);
+
+        this.Send("down 100 200", "down 100 200");
+
+        Assert.Equal(2, presses);
+        Assert.StartsWith("throw new Error(\"Unhandled Error in Silverlight 2 Application boom", console.ToString());
     }
 }
