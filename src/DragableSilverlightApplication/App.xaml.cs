@@ -16,6 +16,11 @@ namespace DragableSilverlightApplication
 
         private void Application_Startup(object sender, StartupEventArgs e)
         {
+            if (e.InitParams.ContainsKey("RootVisual") && e.InitParams["RootVisual"] == "reSizeControl")
+            {
+                this.RootVisual = new reSizeControl();
+                return;
+            }
             this.RootVisual = new Page();
         }
 

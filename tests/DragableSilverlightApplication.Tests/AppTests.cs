@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Media;
 using DragableSilverlightApplication;
 using Silverlight;
@@ -97,6 +98,25 @@ public class AppTests
 
         Assert.Equal("L_0,L_1,L_2", this.Blocks("LeftPanel"));
         Assert.Equal(3, this.Panel("LayoutRoot").Children.Count);
+    }
+
+    [Fact]
+    public void ResizeControlGrowsByTwiceTheMoveOfAnEdge()
+    {
+        this.Start("RootVisual=reSizeControl");
+        reSizeControl control = (reSizeControl)this._app.RootVisual;
+
+        this.Send("move 398 200");
+        Assert.Equal(Cursors.SizeWE, control.Cursor);
+        this.Send("down 398 200", "move 418 200", "move 438 200");
+        Assert.Contains("Border  at 180,100 size 240x200", this._plugin.Tree());
+        this.Send("up 438 200");
+        Assert.Equal(Cursors.Arrow, control.Cursor);
+
+        this.Send("move 300 102");
+        Assert.Equal(Cursors.SizeNS, control.Cursor);
+        this.Send("down 300 102", "move 300 92", "move 300 82", "up 300 82");
+        Assert.Contains("Border  at 180,90 size 240x220", this._plugin.Tree());
     }
 
     [Fact]
