@@ -63,6 +63,7 @@ namespace DragableSilverlightApplication
             Border b = (Border)sender;
             b.ReleaseMouseCapture();
             captured = false;
+            currentstate = State.None;
             ox = -1;
             oy = -1;
         }
@@ -105,6 +106,11 @@ namespace DragableSilverlightApplication
                 {
                     currentstate = State.Top;
                 }
+            }
+            else if (!captured)
+            {
+                this.Cursor = Cursors.Arrow;
+                currentstate = State.None;
             }
         }
     }

@@ -49,12 +49,7 @@ namespace System.Windows.Controls
         public static readonly DependencyProperty ColumnProperty = new DependencyProperty(0);
         public static readonly DependencyProperty ColumnSpanProperty = new DependencyProperty(1);
 
-        public Grid()
-        {
-            this.ColumnDefinitions = new List<ColumnDefinition>();
-        }
-
-        public List<ColumnDefinition> ColumnDefinitions { get; private set; }
+        public List<ColumnDefinition> ColumnDefinitions { get; } = new List<ColumnDefinition>();
 
         internal override void ArrangeChildren()
         {

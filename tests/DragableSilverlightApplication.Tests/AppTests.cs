@@ -9,7 +9,7 @@ using DragableSilverlightApplication;
 using Silverlight;
 using Xunit;
 
-// DragManager and the plug-in stand-in's capture and dispatcher are static: every test lives in this one class.
+// DragManager and the stand-in's capture and dispatcher are static: every test lives in this one class.
 public class AppTests
 {
     App _app = new App();
@@ -115,8 +115,9 @@ public class AppTests
 
         this.Send("move 300 102");
         Assert.Equal(Cursors.SizeNS, control.Cursor);
-        this.Send("down 300 102", "move 300 92", "move 300 82", "up 300 82");
-        Assert.Contains("Border  at 180,90 size 240x220", this._plugin.Tree());
+        this.Send("down 300 102", "move 300 112", "move 300 122", "up 300 122", "down 300 122", "move 300 132", "move 300 142", "up 300 142", "move 300 112", "move 300 200");
+        Assert.Contains("Border  at 180,110 size 240x180", this._plugin.Tree());
+        Assert.Equal(Cursors.Arrow, control.Cursor);
     }
 
     [Fact]
