@@ -7,22 +7,22 @@ namespace DragableSilverlightApplication
     {
         public ContainerGrid()
         {
-            this.MouseLeftButtonUp += new MouseButtonEventHandler(DragableGrid_MouseLeftButtonUp);
-            this.MouseMove += new MouseEventHandler(DragableGrid_MouseMove);
-            this.MouseLeave += new MouseEventHandler(DragableGrid_MouseLeave);
+            this.MouseLeftButtonUp += new MouseButtonEventHandler(ContainerGrid_MouseLeftButtonUp);
+            this.MouseMove += new MouseEventHandler(ContainerGrid_MouseMove);
+            this.MouseLeave += new MouseEventHandler(ContainerGrid_MouseLeave);
         }
 
-        void DragableGrid_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        void ContainerGrid_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             DragManager.End();
         }
 
-        void DragableGrid_MouseLeave(object sender, MouseEventArgs e)
+        void ContainerGrid_MouseLeave(object sender, MouseEventArgs e)
         {
             DragManager.End();
         }
 
-        void DragableGrid_MouseMove(object sender, MouseEventArgs e)
+        void ContainerGrid_MouseMove(object sender, MouseEventArgs e)
         {
             DragManager.Drag(e);
         }
