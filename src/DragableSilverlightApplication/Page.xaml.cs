@@ -12,8 +12,7 @@ namespace DragableSilverlightApplication
         public Page()
         {
             InitializeComponent();
-            List<Panel> panelList = new List<Panel>() { LeftPanel, CenterPanel, RightPanel };
-            DragManager.ContainerPanels = panelList;
+            DragManager.ContainerPanels = new List<Panel>() { LeftPanel, CenterPanel, RightPanel };
             DragManager.ContainerGrid = LayoutRoot;
             Thickness th = new Thickness(5, 5, 5, 5);
             for (int i = 0; i < 3; i++)
